@@ -1,0 +1,37 @@
+using UnityEngine;
+
+public class BallScript : MonoBehaviour {
+
+	/// <summary>
+	/// Zero means the coin has not yet landed; the first ground contact sets it.
+	/// </summary>
+	float requested = 0;
+
+	void OnCollisionEnter(Collision obj)
+	{
+		if (obj.gameObject.name == "Player") {
+			
+			Destroy(gameObject);
+			
+			
+		} else if (obj.gameObject.name == "Plane") {
+			if (requested == 0) {
+				requested = Time.time;
+			}
+		}
+
+	}
+	// Update is called once per frame
+	void Update () {
+		
+		if (requested > 0f) {
+			// A landed coin stays two seconds, then is removed.
+			if (Time.time - requested > 2f) 
+			{
+				Destroy(gameObject);
+			}
+		}
+		
+	}
+
+}

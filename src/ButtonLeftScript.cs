@@ -1,0 +1,27 @@
+using UnityEngine;
+
+/// <summary>
+/// Reacts to any held first touch, not only touches on this button.
+/// </summary>
+public class ButtonLeftScript : MonoBehaviour {
+
+	#region フィールド
+	protected int turnDefault = 2;
+	#endregion
+	void Update () {
+		if(Input.touchCount > 0)
+		{
+			Touch t = Input.GetTouch(0); 
+			if (t.phase == TouchPhase.Stationary) { 
+				//左
+				PlayerBehaviourScript.turnDist = turnDefault;
+			}
+			
+			// Releasing any first touch stops turning.
+			if (Input.GetTouch(0).phase == TouchPhase.Ended) {
+				PlayerBehaviourScript.turnDist = 0;
+				
+			}
+		}
+	}
+}
