@@ -86,7 +86,6 @@ public static class Program {
 		var buttons = args.FirstOrDefault(a => a is "left" or "right");
 		Load(buttons);
 		var lines = args.Where(a => a != buttons).SelectMany(File.ReadAllLines).Select(l => l.Split(' ')).ToList();
-		var last = new Vector2();
 		while (Application.loadedLevelName == null) {
 			// A line, "second phase x y" or a second alone, holds until the next.
 			for (; lines.Count > 0 && float.Parse(lines[0][0]) <= Time.frameCount / 60f; lines.RemoveAt(0)) {
@@ -94,9 +93,7 @@ public static class Program {
 				Input.touches = new Touch[0];
 				if (l.Length < 4)
 					continue;
-				var at = new Vector2(float.Parse(l[2]), float.Parse(l[3]));
-				Input.touches = new[] { new Touch { phase = Enum.Parse<TouchPhase>(l[1]), position = at, deltaPosition = new(at.x - last.x, at.y - last.y) } };
-				last = at;
+				Input.touches = new[] { new Touch { phase = Enum.Parse<TouchPhase>(l[1]), position = new(float.Parse(l[2]), float.Parse(l[3])) } };
 			}
 			Frame();
 		}

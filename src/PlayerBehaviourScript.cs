@@ -54,7 +54,7 @@ public class PlayerBehaviourScript : MonoBehaviour {
 			Touch t = Input.GetTouch(0); 
 			
 			if (t.phase == TouchPhase.Moved) { 
-				touchDeltaPos = Input.GetTouch(0).deltaPosition;
+				touchDeltaPos = Input.GetTouch(0).position;
 				target.position = camera.ScreenToWorldPoint(touchDeltaPos);
 			}
 		}

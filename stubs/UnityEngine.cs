@@ -84,7 +84,7 @@ public struct Quaternion { public Vector3 eulerAngles; }
 
 public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
-public struct Touch { public TouchPhase phase; public Vector2 position, deltaPosition; }
+public struct Touch { public TouchPhase phase; public Vector2 position; }
 
 public static class Input {
 	public static Touch[] touches = { };

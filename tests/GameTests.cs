@@ -82,9 +82,9 @@ public class GameTests {
 
 	[Fact]
 	public void MovedTouchPutsTheTarget() {
-		Input.touches = new[] { new Touch { phase = TouchPhase.Moved, deltaPosition = new(30, 10) } };
+		Input.touches = new[] { new Touch { phase = TouchPhase.Moved, position = new(430, 250) } };
 		Program.Frame();
-		Assert.Equal(new(-37, -23, 0.4f), Program.player.target.position);
+		Assert.Equal(new(3, 1, 0.4f), Program.player.target.position);
 	}
 
 	[Fact]
