@@ -50,12 +50,10 @@ public class PlayerBehaviourScript : MonoBehaviour {
 
 		if(Input.touchCount > 0)
 		{
-			Vector2 touchDeltaPos;
 			Touch t = Input.GetTouch(0); 
 			
 			if (t.phase == TouchPhase.Moved) { 
-				touchDeltaPos = Input.GetTouch(0).position;
-				target.position = camera.ScreenToWorldPoint(touchDeltaPos);
+				target.position = camera.ScreenToWorldPoint(t.position);
 			}
 		}
 
