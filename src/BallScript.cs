@@ -5,7 +5,7 @@ public class BallScript : MonoBehaviour {
 	/// <summary>
 	/// Zero means the coin has not yet landed; the first ground contact sets it.
 	/// </summary>
-	float requested = 0;
+	float landingTime = 0;
 
 	void OnCollisionEnter(Collision obj)
 	{
@@ -15,8 +15,8 @@ public class BallScript : MonoBehaviour {
 			
 			
 		} else if (obj.gameObject.name == "Plane") {
-			if (requested == 0) {
-				requested = Time.time;
+			if (landingTime == 0) {
+				landingTime = Time.time;
 			}
 		}
 
@@ -24,9 +24,9 @@ public class BallScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		if (requested > 0f) {
+		if (landingTime > 0f) {
 			// A landed coin stays two seconds, then is removed.
-			if (Time.time - requested > 2f) 
+			if (Time.time - landingTime > 2f) 
 			{
 				Destroy(gameObject);
 			}
