@@ -14,12 +14,12 @@ public class ButtonLeftScript : MonoBehaviour {
 			Touch t = Input.GetTouch(0); 
 			if (t.phase == TouchPhase.Stationary) { 
 				//左
-				PlayerBehaviourScript.turnDist = turnDefault;
+				PlayerBehaviourScript.turnDirection = turnDefault;
 			}
 			
 			// Releasing any first touch stops turning.
 			if (Input.GetTouch(0).phase == TouchPhase.Ended) {
-				PlayerBehaviourScript.turnDist = 0;
+				PlayerBehaviourScript.turnDirection = 0;
 				
 			}
 		}

@@ -15,12 +15,12 @@ public class ButtonRightScript : MonoBehaviour {
 			Touch t = Input.GetTouch(0); 
 			if (t.phase == TouchPhase.Stationary) { 
 				//右
-				PlayerBehaviourScript.turnDist = turnDefault;
+				PlayerBehaviourScript.turnDirection = turnDefault;
 			}
 			
 			// Releasing any first touch stops turning.
 			if (Input.GetTouch(0).phase == TouchPhase.Ended) {
-				PlayerBehaviourScript.turnDist = 0;
+				PlayerBehaviourScript.turnDirection = 0;
 				
 			}
 		}

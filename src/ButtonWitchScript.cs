@@ -19,12 +19,12 @@ public class ButtonWitchScript : MonoBehaviour {
 			case TouchPhase.Stationary:
 				if(guiTexture.HitTest(t.position))
 				{
-					PlayerBehaviourScript.turnDist = turnDefault;
+					PlayerBehaviourScript.turnDirection = turnDefault;
 				}
 				break;
 			// Releasing the first touch anywhere stops turning, even off this button.
 			case TouchPhase.Ended:
-				PlayerBehaviourScript.turnDist = 0;
+				PlayerBehaviourScript.turnDirection = 0;
 				break;
 			}
 		}

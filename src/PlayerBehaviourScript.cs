@@ -12,7 +12,7 @@ public class PlayerBehaviourScript : MonoBehaviour {
 	/// <summary>
 	/// 1 turns right, 2 turns left, anything else goes straight.
 	/// </summary>
-	public static int turnDist;
+	public static int turnDirection;
 
 	public GUIStyle style;
 	public GUIStyle style_num;
@@ -25,7 +25,7 @@ public class PlayerBehaviourScript : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
 	{
-		turnDist = 0;
+		turnDirection = 0;
 		timer = 0;
 		startTime = Time.time;
 	}
@@ -33,7 +33,7 @@ public class PlayerBehaviourScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update()
 	{	
-		switch (turnDist) {
+		switch (turnDirection) {
 			case 1 :
 				// Turning is per frame, so its speed depends on frame rate.
 				transform.Rotate(0f,5f,0f);

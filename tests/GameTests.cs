@@ -27,7 +27,7 @@ public class GameTests {
 	static int Turn(TouchPhase phase, float x) {
 		Input.touches = new[] { new Touch { phase = phase, position = new(x, 50) } };
 		Program.Frame();
-		return PlayerBehaviourScript.turnDist;
+		return PlayerBehaviourScript.turnDirection;
 	}
 
 	[Fact]
@@ -60,7 +60,7 @@ public class GameTests {
 	public void RunnerMovesForwardAndTurnsOn1Or2() {
 		var t = Program.player.transform;
 		foreach (var (turn, angle) in new[] { (0, 0f), (1, 5f), (2, 0f), (3, 0f) }) {
-			PlayerBehaviourScript.turnDist = turn;
+			PlayerBehaviourScript.turnDirection = turn;
 			Program.Frame();
 			Assert.Equal(angle, t.rotation.eulerAngles.y);
 		}
