@@ -8,7 +8,7 @@ public class PlayerBehaviourScript : MonoBehaviour {
 	/// </summary>
 	public static float timer;
 	private float 	   startTime;
-	private int n;
+	private int score;
 	/// <summary>
 	/// 1 turns right, 2 turns left, anything else goes straight.
 	/// </summary>
@@ -76,7 +76,7 @@ public class PlayerBehaviourScript : MonoBehaviour {
 		if (obj.gameObject.name == "Plane") {
 			
 		} else if (obj.gameObject.name == "ball_coin(Clone)") {
-			n++;
+			score++;
 			audio.PlayOneShot(audioClip);
 		} 
 	}
@@ -87,11 +87,11 @@ public class PlayerBehaviourScript : MonoBehaviour {
 		string lastScoreKey = "lastScore";
 		int highScore = PlayerPrefs.GetInt(highScoreKey, 0);
 		// The best score is only replaced when strictly beaten; the last score is always written.
-		if (highScore < n) {
-			PlayerPrefs.SetInt(highScoreKey, n);
+		if (highScore < score) {
+			PlayerPrefs.SetInt(highScoreKey, score);
 		}
 
-		PlayerPrefs.SetInt(lastScoreKey, n);
+		PlayerPrefs.SetInt(lastScoreKey, score);
 		
 		Application.LoadLevel("GameOverScene");
 	}
@@ -101,7 +101,7 @@ public class PlayerBehaviourScript : MonoBehaviour {
 		GUI.Label(new Rect(0, 6, Screen.width/4, 64), "Timer", style);
 		GUI.Label(new Rect(Screen.width/4, 10, Screen.width/4, 64), timer.ToString("f1"), style_num);
 		GUI.Label(new Rect(Screen.width/2, 6, Screen.width/4, 64), "Score", style);
-		GUI.Label(new Rect(Screen.width * 3/4, 10, Screen.width/4, 64), n.ToString(), style_num);
+		GUI.Label(new Rect(Screen.width * 3/4, 10, Screen.width/4, 64), score.ToString(), style_num);
 	}
 
 }

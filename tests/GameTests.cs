@@ -18,7 +18,7 @@ public class GameTests {
 			Program.Frame();
 	}
 
-	static int N(object script) => (int)script.GetType().GetField("n", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(script);
+	static int Field(object script, string name) => (int)script.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(script);
 
 	static BallBoxScript Box() => GameObject.scene.First(g => g.name == "BallBox").GetComponent<BallBoxScript>();
 
@@ -38,7 +38,7 @@ public class GameTests {
 		Assert.All(coins, p => Assert.True(p.x >= -10 && p.x <= 9 && p.z >= -10 && p.z <= 9));
 		foreach (var (seconds, spawned) in new[] { (7.5f, 19), (12.5f, 47), (25.5f, 161), (29.9f, 191) }) {
 			Run(seconds);
-			Assert.Equal(spawned, N(Box()));
+			Assert.Equal(spawned, Field(Box(), "n"));
 		}
 	}
 
@@ -49,7 +49,7 @@ public class GameTests {
 		Program.Frame();
 		Assert.DoesNotContain(caught, GameObject.scene);
 		Assert.Contains("play coin", output.ToString());
-		Assert.Equal(1, N(Program.player));
+		Assert.Equal(1, Field(Program.player, "score"));
 		Run(2);
 		Assert.Contains(landed, GameObject.scene);
 		Run(2.2f);
@@ -92,7 +92,7 @@ public class GameTests {
 		Drop(Program.person.transform.position);
 		Run(0.5f);
 		Assert.Contains("hit : ball_coin(Clone)", output.ToString());
-		Assert.Equal(1, N(Program.person));
+		Assert.Equal(1, Field(Program.person, "n"));
 	}
 
 	[Fact]
@@ -102,7 +102,7 @@ public class GameTests {
 		Program.Main(new[] { "touches" });
 		Assert.EndsWith("GameOverScene\n", output.ToString());
 		Assert.Equal(-1500, Program.player.transform.rotation.eulerAngles.y);
-		var score = N(Program.player);
+		var score = Field(Program.player, "score");
 		Assert.Contains($"Timer 30.0 Score {score} ", output.ToString());
 		Assert.Equal(score, PlayerPrefs.GetInt("highScore", 0));
 		PlayerPrefs.SetInt("highScore", score + 1);
